@@ -159,18 +159,18 @@ public class Maze03 : MonoBehaviour
 	{
 		// The offset keeps the door where it is and moves it along the spline's shape. Over 4 s it
 		// travels the path and turns 0→90° about up.
-		Vector3 offset = doorJoint.position - doorSpline.PositionAt(0);
+		Vector3 offset = doorJoint.position - doorSpline.GetPositionAt(0);
 		float t = 0;
 		while ( t < 4 )
 		{
 			float lt = t/4f;
-			doorJoint.position = doorSpline.PositionAt( lt ) + offset;
+			doorJoint.position = doorSpline.GetPositionAt( lt ) + offset;
 			doorJoint.localRotation = Quaternion.AngleAxis(90*lt, Vector3.up);
 			yield return null;
 			t += RealTime.DeltaTime;
 		}
 		// Snaps to the spline's end, since the last frame stops short of lt = 1.
-		doorJoint.position = doorSpline.PositionAt( 1 ) + offset;
+		doorJoint.position = doorSpline.GetPositionAt( 1 ) + offset;
 	}
 
 	public virtual void Main () {

@@ -7,4 +7,9 @@ public class KeystrokeEvent : Dispatcher
 {
     public KeyCode key;
     public event Callback onKeyDown; 
+
+    void Update()
+    {
+        if (Input.GetKeyDown(key) && onKeyDown != null) onKeyDown(this);
+    }
 }

@@ -122,7 +122,7 @@ public class PlanetCore : MonoBehaviour
 		}
 
 		numPetals--;
-		for (int i = 0; i < numPetals; ++i)
+		for (int i = 1; i <= numPetals; ++i)
 		{
 			yield return new WaitForSeconds(delayBetweenPetals);
 			int ii = i;

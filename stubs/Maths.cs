@@ -14,6 +14,7 @@ public struct Vector3
 	public Vector3 normalized => this * (1 / magnitude);
 	public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 	public static Vector3 Cross(Vector3 a, Vector3 b) => new(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+	public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
 }
 
 public struct Quaternion

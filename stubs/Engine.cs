@@ -147,11 +147,12 @@ public static class Player
 
 	public static void Frame()
 	{
+		var running = coroutines.ToArray();
 		Time.deltaTime = Time.timeScale / 60;
 		Time.realtimeSinceStartup += 1 / 60f;
 		foreach (var b in Live()) if (!b.started) { b.started = true; Call(b, "Start"); }
 		foreach (var method in new[] { "Update", "LateUpdate", "OnGUI" }) foreach (var b in Live()) Call(b, method);
-		foreach (var c in coroutines.ToArray()) c.Resume();
+		foreach (var c in running) c.Resume();
 		coroutines.RemoveAll(c => c.done);
 		keys.Clear();
 		click = null;
@@ -168,5 +169,6 @@ public static class Player
 		coroutines.Clear();
 		Time.timeScale = 1;
 		Application.isEditor = false;
+		Application.loadedLevelName = null;
 	}
 }

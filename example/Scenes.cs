@@ -136,7 +136,7 @@ public static class Scenes
 		Shape("Light", maze.outlet.transform);
 		maze.cameraAttribs = View(maze.outlet.transform, 2, -3);
 		maze.flourishAttribs = View(Obj("Boss").transform, 5, -10);
-		maze.spiralZap = Sparks("Spiral", 5);
+		maze.spiralZap = Sparks("Spiral", 4);
 		maze.spiralZap.gameObject.AddComponent<Helix>();
 		maze.secondarySparks = Sparks("Sparks2", 2);
 		maze.thirdSparks = Sparks("Sparks3", 2);

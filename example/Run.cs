@@ -7,7 +7,7 @@ using UnityEngine;
 static float Deg(float s, float w) => MathF.Round(2 * MathF.Atan2(s, w) * Mathf.Rad2Deg);
 static string Cam() => Camera.main.transform.position.ToString();
 
-var keystroke = Scenes.Hub03();
+Scenes.Hub03();
 Player.Press(KeyCode.Return);
 Player.Frame();
 Player.Press(KeyCode.Space);

@@ -38,7 +38,6 @@ public class Component : Object
 	public GameObject gameObject;
 	public Transform transform => gameObject.transform;
 	public T GetComponent<T>() => gameObject.GetComponent<T>();
-	public Component GetComponent(Type type) => gameObject.comps.Find(type.IsInstanceOfType);
 	public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
 	public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
 }

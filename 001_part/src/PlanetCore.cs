@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 [System.Serializable]
@@ -26,38 +27,33 @@ public class PlanetCore : MonoBehaviour
 		StartCoroutine(FlowerPower());
 	}
 
-	public virtual System.Collections.IEnumerator FlowerPower()
+	public virtual IEnumerator FlowerPower()
 	{
 		// WaitForSeconds uses scaled time, so a zero time scale would stall every wait below.
 		Time.timeScale = 1f;
 		yield return new WaitForSeconds(1f);
-		Cordy cordy;
-		cordy = Cordy.Inst;
+		Cordy cordy = Cordy.Inst;
 		while (cordy == null)
 		{
 			yield return null;
 			cordy = Cordy.Inst;
 		}
-		input = (CordyInput)cordy.GetComponent(typeof(CordyInput));
+		input = cordy.GetComponent<CordyInput>();
 		while (input == null)
 		{
 			yield return null;
-			input = (CordyInput)cordy.GetComponent(typeof(CordyInput));
+			input = cordy.GetComponent<CordyInput>();
 		}
-		cordyCamera = (CordyCamera)cordy.GetComponent(typeof(CordyCamera));
+		cordyCamera = cordy.GetComponent<CordyCamera>();
 		while (cordyCamera == null)
 		{
 			yield return null;
-			cordyCamera = (CordyCamera)cordy.GetComponent(typeof(CordyCamera));
+			cordyCamera = cordy.GetComponent<CordyCamera>();
 		}
-		Coroutine coro1;
-		coro1 = StartCoroutine(AnimatePetals());
-		Coroutine coro2;
-		coro2 = StartCoroutine(AnimateStars());
-		Coroutine coro3;
-		coro3 = StartCoroutine(AnimateLaserCannon());
-		Coroutine coro4;
-		coro4 = StartCoroutine(AnimateRotation());
+		Coroutine coro1 = StartCoroutine(AnimatePetals());
+		Coroutine coro2 = StartCoroutine(AnimateStars());
+		Coroutine coro3 = StartCoroutine(AnimateLaserCannon());
+		Coroutine coro4 = StartCoroutine(AnimateRotation());
 		// A missing Jukebox counts as music enabled.
 		if (Jukebox.Inst == null || Jukebox.Inst.IsMusicEnabled)
 		{
@@ -73,31 +69,31 @@ public class PlanetCore : MonoBehaviour
 		MetagameHelper.Inst.GoToLevel("Title");
 	}
 
-	public virtual System.Collections.IEnumerator AnimateRotation()
+	public virtual IEnumerator AnimateRotation()
 	{
 		float time = 0;
 		while (time < spinDuration)
 		{
 			// The sine ramps the spin up from zero and back down over spinDuration. With the
 			// defaults the total turn is about -120 × 2 × 2/π ≈ -153 degrees.
-			flowerRotor.Rotate((Vector3)new Vector3(0, Time.deltaTime * maxSpinRate * (float)Mathf.Sin(3.14159f * time / spinDuration), 0));
+			flowerRotor.Rotate(new Vector3(0, Time.deltaTime * maxSpinRate * Mathf.Sin(3.14159f * time / spinDuration), 0));
 			time += Time.deltaTime;
 			yield return null;
 		}
 	}
 
-	public virtual System.Collections.IEnumerator AnimateLaserCannon()
+	public virtual IEnumerator AnimateLaserCannon()
 	{
 		yield return new WaitForSeconds(laserCannonDelay);
-		laserCannonFX.active = (bool)true;
+		laserCannonFX.active = true;
 	}
 
-	public virtual System.Collections.IEnumerator AnimateStars()
+	public virtual IEnumerator AnimateStars()
 	{
-		starParticles.gameObject.active = (bool)true;
+		starParticles.gameObject.active = true;
 		yield return new WaitForSeconds(starDelay);
 		starParticles.GetComponent<ParticleRenderer>().maxParticleSize = 0.4f;
-		float time = (float)0;
+		float time = 0;
 		while (time < starIncreaseDuration)
 		{
 			starParticles.minSize += Time.deltaTime * starIncreaseRate;
@@ -107,12 +103,12 @@ public class PlanetCore : MonoBehaviour
 		}
 	}
 
-	public virtual System.Collections.IEnumerator AnimatePetals()
+	public virtual IEnumerator AnimatePetals()
 	{
 		int numPetals = 0;
 		// Counts petals named petal1, petal2, … until the first missing name, capped at 9000. With
 		// petal1 to petal5 present, the loop stops at 6 and the decrement below leaves 5.
-		while ((++numPetals) < 9000)
+		while (++numPetals < 9000)
 		{
 			if (flowerPetalsParent.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("petal", numPetals)) == null)
 			{
@@ -132,8 +128,7 @@ public class PlanetCore : MonoBehaviour
 			}
 
 			int j = ((ii - 1 + (firstPetal - 1)) % numPetals) + 1;
-			Transform petal;
-			petal = flowerPetalsParent.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("petal", j));
+			Transform petal = flowerPetalsParent.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("petal", j));
 			// A missing petal ends the sequence, and no later petals open.
 			if (petal == null)
 			{
@@ -144,20 +139,17 @@ public class PlanetCore : MonoBehaviour
 		}
 	}
 
-	public virtual System.Collections.IEnumerator AnimatePetal(UnityEngine.Transform petal)
+	public virtual IEnumerator AnimatePetal(Transform petal)
 	{
-		Quaternion initialRotation;
-		initialRotation = petal.localRotation;
-		Quaternion targetRotation;
-		targetRotation = initialRotation * Quaternion.AngleAxis(90f, new Vector3(1f, 0f, 0f));
-		float amt = (float)1;
+		Quaternion initialRotation = petal.localRotation;
+		Quaternion targetRotation = initialRotation * Quaternion.AngleAxis(90f, Vector3.right);
+		float amt = 1;
 		while (amt > 0.0001f)
 		{
 			// Scales the decay to frame time, so petalSlowness applies per 1/60 s. With 0.97 the
 			// loop ends after about 300 such steps, roughly 5 seconds.
-			amt *= (float)Mathf.Pow(petalSlowness, Time.deltaTime * 60f);
-			float smoothedAmt;
-			smoothedAmt = (float)Mathf.Sin(amt * 3.14159f * 0.5f);
+			amt *= Mathf.Pow(petalSlowness, Time.deltaTime * 60f);
+			float smoothedAmt = Mathf.Sin(amt * 3.14159f * 0.5f);
 			petal.localRotation = Quaternion.Slerp(targetRotation, initialRotation, smoothedAmt);
 			yield return null;
 		}

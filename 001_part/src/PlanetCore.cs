@@ -110,7 +110,7 @@ public class PlanetCore : MonoBehaviour
 		// petal1 to petal5 present, the loop stops at 6 and the decrement below leaves 5.
 		while (++numPetals < 9000)
 		{
-			if (flowerPetalsParent.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("petal", numPetals)) == null)
+			if (flowerPetalsParent.Find("petal" + numPetals) == null)
 			{
 				break;
 			}
@@ -128,7 +128,7 @@ public class PlanetCore : MonoBehaviour
 			}
 
 			int j = ((ii - 1 + (firstPetal - 1)) % numPetals) + 1;
-			Transform petal = flowerPetalsParent.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("petal", j));
+			Transform petal = flowerPetalsParent.Find("petal" + j);
 			// A missing petal ends the sequence, and no later petals open.
 			if (petal == null)
 			{

@@ -75,7 +75,7 @@ public class Maze : MonoBehaviour
 		CordyCamera cam = Cordy.Inst.GetComponent<CordyCamera>();
 		// Voxel mode skips the camera move; the same flag guards the pop below, so every push is
 		// matched.
-		var shouldDoCameraStuff = (SettingsMgr.Inst.Mode == RenderMode.Voxel) ? false : true;
+		bool shouldDoCameraStuff = SettingsMgr.Inst.Mode != RenderMode.Voxel;
 		if ( shouldDoCameraStuff ) {
 			cam.PushAttribs(null);
 			cam.SetAttrib( cameraAttribs );

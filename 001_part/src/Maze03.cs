@@ -87,8 +87,7 @@ public class Maze03 : MonoBehaviour
 		float t = 0;
 		while ( t < 1 )
 		{
-			float lt = t;
-			for ( int i = 0; i < outletRenderers.Length; i++ ) outletRenderers[i].sharedMaterial.color = Color.Lerp(dimColor, Color.white, lt);
+			for ( int i = 0; i < outletRenderers.Length; i++ ) outletRenderers[i].sharedMaterial.color = Color.Lerp(dimColor, Color.white, t);
 			yield return null;
 			t += RealTime.DeltaTime;
 		}

@@ -54,7 +54,7 @@ public class GenCubes : MonoBehaviour
         }
 
         string enableTexDup = "Enable DupTex";
-        if (duplicateTexture == true)
+        if (duplicateTexture)
         {
             enableTexDup = "Disable DupTex";
         }
@@ -110,7 +110,7 @@ public class GenCubes : MonoBehaviour
 
         // cubeCount counts every cube; texCount only those with duplicated textures.
         ++cubeCount;
-        if (duplicateTexture == true)
+        if (duplicateTexture)
         {
             texCount[texIndex]++;
             texture  = DuplicateTexture(textures[texIndex]);

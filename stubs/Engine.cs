@@ -167,6 +167,7 @@ public static class Player
 		all.Clear();
 		coroutines.Clear();
 		Time.timeScale = 1;
+		Time.realtimeSinceStartup = 0;
 		Application.isEditor = false;
 		Application.loadedLevelName = null;
 	}

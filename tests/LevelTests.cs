@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class Part001Tests
+public class LevelTests
 {
 	internal static string Output(Action act)
 	{

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class Part002Tests
+public class TestSceneTests
 {
-	static string Go(WWWConfig config) => Part001Tests.Output(() => config.GetComponent<GoToMarketTest>().GoToMarket(config));
+	static string Go(WWWConfig config) => LevelTests.Output(() => config.GetComponent<GoToMarketTest>().GoToMarket(config));
 
 	static void Click(float x)
 	{
@@ -16,7 +16,7 @@ public class Part002Tests
 	public void BundleTestLogsEveryMaterialIdAtStart()
 	{
 		Scenes.BundleTest();
-		Assert.Equal("Mat: iron\nMat: copper\nMat: glass\n", Part001Tests.Output(Player.Frame));
+		Assert.Equal("Mat: iron\nMat: copper\nMat: glass\n", LevelTests.Output(Player.Frame));
 	}
 
 	[Fact]
